@@ -1,0 +1,13 @@
+// Stand-in for Unity's TouchPhase enum.
+namespace UnityEngine
+{
+    /// <summary>Phase of a finger touch.</summary>
+    public enum TouchPhase
+    {
+        Began = 0,
+        Moved = 1,
+        Stationary = 2,
+        Ended = 3,
+        Canceled = 4,
+    }
+}
