@@ -93,7 +93,7 @@ public class GachaView : UIView {
 	//改变屏幕方向时调用此方法
 	public void ChangeOrientation(ScreenMonitorManager.OrientationType _type, bool _isFreePlay) {
 		bool isLandscape = false;
-		if (_type == ScreenMonitorManager.OrientationType.LandScape) {
+		if (_type == ScreenMonitorManager.OrientationType.Landscape) {
 			isLandscape = true;
 		} else {
 			isLandscape = false;

@@ -89,7 +89,7 @@ public class TurntableCtrl : MonoBehaviour
     /// <summary>
     /// Rotates the finish marker to the chosen slot and runs the callback after the delay.
     /// </summary>
-    public void OnTweenFinish(float _vecZ, System.Action _callback, float _delayTime = 0f)
+    public void OnTweenFinish(float _vecZ, System.Action _callback = null, float _delayTime = 0f)
     {
         m_onFinishObj.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, _vecZ));
         EffectCallback = _callback;
