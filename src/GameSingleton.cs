@@ -52,16 +52,16 @@ public class GameSingleton : InputReceiver
     int currentExtraTimeMultipliers;
 
     [TooltipAttribute("How many stopwatches can be on the screen at once? Sam recommends: 1")]
-    [NonSerialized] public int maximumPowerThingsOnScreen;
+    [NonSerialized] public int maximumPowerThingsOnScreen = 1;
 
     [TooltipAttribute("How many stopwatches can given out per game? Sam recommends: 5")]
-    [NonSerialized] public int maximumPowerThingsPerGame;
+    [NonSerialized] public int maximumPowerThingsPerGame = 5;
 
     [TooltipAttribute("How many things must be found before powers appear? Sam recommends: 8")]
-    [NonSerialized] public int minimumPowerThingsGap;
+    [NonSerialized] public int minimumPowerThingsGap = 8;
 
     [TooltipAttribute("How many stopwatches can be collected per game? Sam recommends: 6")]
-    [NonSerialized] public int maximumExtraTimeMultipliers;
+    [NonSerialized] public int maximumExtraTimeMultipliers = 6;
 
     Dictionary<int, int> spawnEventDictionary;
 
@@ -187,7 +187,7 @@ public class GameSingleton : InputReceiver
         GameViewController gameViewController = UIManager.Instance.GetController<GameViewController>();
         UIManager.Instance.Show(gameViewController);
         // 开始界面
-        UIManager.Instance.Show(UIManager.Instance.GetController<BeginViewController>());
+        UIManager.Instance.Show(Yodo1GameDataManager.Instance.GetResetCount() > 0 ? (UIViewController)UIManager.Instance.GetController<GachaViewController>() : UIManager.Instance.GetController<BeginViewController>());
 
         objectPlane = new Plane(Vector3.forward, Vector3.zero);
 
@@ -1288,6 +1288,7 @@ public class GameSingleton : InputReceiver
                     }
 
                     score += multiplier;        // 本次积分倍数
+                    PopScore(multiplier, touchedThing.transform.position);
 
                     UpdateScore();
                     GameScoreStatistics();
