@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game as the player does, in a fresh world with its own save folder, and plays it
+/// with the player's commands.
+/// </summary>
+public abstract class PlayerTest : IDisposable
+{
+	static readonly string[] m_onlineKeys =
+	{
+		"Platform_VideoAdMasterSwitch", "Platform_InterstitialAdMasterSwitch", "Platform_BannerAdMasterSwitch",
+		"PurchaseIapViewSwitch", "DebugModelSwitch", "VideoAdvertConfigTime", "NoAdBeforeConfigGames",
+		"NoAdBeforeConfigRound", "PurchaseIapViewTipsControl", "FreeTurntableCount", "FreeTurntableInterval",
+		"InterstitialAdInterval",
+	};
+
+	protected readonly StringWriter Output = new StringWriter();
+	protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "player-test-" + Guid.NewGuid().ToString("N"));
+	readonly Commands m_commands;
+
+	protected PlayerTest()
+	{
+		foreach (string key in m_onlineKeys)
+		{
+			Environment.SetEnvironmentVariable(key, null);
+		}
+		I2.Loc.LocalizationManager.CurrentLanguageCode = "en";
+		Host.Reset();
+		Host.Output = Output;
+		Host.PersistentDataPath = DataPath;
+		m_commands = new Commands(Output);
+	}
+
+	/// <summary>
+	/// Sets online parameters (environment variables) before Start.
+	/// </summary>
+	protected static void Online(string key, string value)
+	{
+		Environment.SetEnvironmentVariable(key, value);
+	}
+
+	/// <summary>
+	/// Starts the game as the player does.
+	/// </summary>
+	protected void Start()
+	{
+		Scenes.Start();
+	}
+
+	/// <summary>
+	/// Runs player commands, one a line; returns what they printed.
+	/// </summary>
+	protected string Play(params string[] lines)
+	{
+		int from = Output.GetStringBuilder().Length;
+		foreach (string line in lines)
+		{
+			m_commands.Run(line);
+		}
+		return Output.GetStringBuilder().ToString(from, Output.GetStringBuilder().Length - from);
+	}
+
+	/// <summary>
+	/// What the screen shows now, one entry a line.
+	/// </summary>
+	protected List<string> Screen()
+	{
+		return Host.DescribeScreen();
+	}
+
+	/// <summary>
+	/// The text of the named object on the screen, or null when it shows none.
+	/// </summary>
+	protected string Shown(string name)
+	{
+		string line = Screen().FirstOrDefault(l => l.StartsWith(name + ": "));
+		return line == null ? null : line.Substring(name.Length + 2);
+	}
+
+	/// <summary>
+	/// The screen positions of the board's things whose object name starts with the type.
+	/// </summary>
+	protected List<Vector2> ThingsOnScreen(string type)
+	{
+		List<Vector2> found = new List<Vector2>();
+		Regex pattern = new Regex("^" + Regex.Escape(type) + @"(-\w+)? \[.*\] at (-?\d+),(-?\d+)$");
+		foreach (string line in Screen())
+		{
+			Match match = pattern.Match(line);
+			if (match.Success)
+			{
+				found.Add(new Vector2(float.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture), float.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture)));
+			}
+		}
+		return found;
+	}
+
+	/// <summary>
+	/// The type that "N x NAME" asks for, in lower case.
+	/// </summary>
+	protected string AskedType()
+	{
+		string asked = Shown("ThingText");
+		return asked.Substring(asked.IndexOf(" x ") + 3).ToLowerInvariant();
+	}
+
+	public virtual void Dispose()
+	{
+		Host.Reset();
+		Host.Output = Console.Out;
+		foreach (string key in m_onlineKeys)
+		{
+			Environment.SetEnvironmentVariable(key, null);
+		}
+		I2.Loc.LocalizationManager.CurrentLanguageCode = "en";
+		if (Directory.Exists(DataPath))
+		{
+			Directory.Delete(DataPath, true);
+		}
+	}
+}
