@@ -113,6 +113,23 @@ public abstract class PlayerTest : IDisposable
 		return asked.Substring(asked.IndexOf(" x ") + 3).ToLowerInvariant();
 	}
 
+	/// <summary>
+	/// Taps, through the player, a thing of the asked type that can be found now; false when the
+	/// board has none.
+	/// </summary>
+	protected bool TapAsked()
+	{
+		GameSingleton game = GameSingleton.inst;
+		Thing thing = game.listThings.FirstOrDefault(t => t != game.thingToFindObject && t.thingName == game.thingToFindName && t.thingState == Thing.ThingState.TOFIND);
+		if (thing == null)
+		{
+			return false;
+		}
+		Vector3 screen = game.cameraGame.WorldToScreenPoint(thing.transform.position);
+		Play(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", screen.x, screen.y));
+		return true;
+	}
+
 	public virtual void Dispose()
 	{
 		Host.Reset();
