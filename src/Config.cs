@@ -25,14 +25,6 @@ public class Config
 		m_onUpdateFinish = _onUpdateFinish;
 	}
 
-	/// <summary>
-	/// The sheet's online id.
-	/// </summary>
-	public string SheetId
-	{
-		get { return m_sheetId; }
-	}
-
 	#region [讀取]
 	/// <summary>
 	/// Reads the shipped sheet. _updateOnline asks for the online copy too, which is not

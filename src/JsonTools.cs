@@ -41,23 +41,11 @@ public static class JsonTools
 		{
 			_writer.WriteBooleanValue((bool)_value);
 		}
-		else if (_value is char)
-		{
-			_writer.WriteStringValue(_value.ToString());
-		}
-		else if (_value is Enum)
-		{
-			_writer.WriteNumberValue(Convert.ToInt64(_value, CultureInfo.InvariantCulture));
-		}
-		else if (_value is float || _value is double || _value is decimal)
+		else if (_value is float || _value is double)
 		{
 			_writer.WriteNumberValue(Convert.ToDouble(_value, CultureInfo.InvariantCulture));
 		}
-		else if (_value is ulong)
-		{
-			_writer.WriteNumberValue((ulong)_value);
-		}
-		else if (_value is sbyte || _value is byte || _value is short || _value is ushort || _value is int || _value is uint || _value is long)
+		else if (_value is int || _value is long)
 		{
 			_writer.WriteNumberValue(Convert.ToInt64(_value, CultureInfo.InvariantCulture));
 		}

@@ -12,9 +12,6 @@ namespace UISystem {
 		/// Registers the receiver for the message (once; a second registration is ignored).
 		/// </summary>
 		public static void RegisterMessage(MessageID a_msgID, IMessage a_receiver) {
-			if (a_receiver == null) {
-				return;
-			}
 			List<IMessage> receivers;
 			if (!m_receivers.TryGetValue(a_msgID, out receivers)) {
 				receivers = new List<IMessage>();

@@ -19,9 +19,6 @@ namespace UISystem {
 		/// Shows the controller's panel: activates its GameObject, so its OnEnable runs.
 		/// </summary>
 		public void Show(UIViewController a_controller) {
-			if (a_controller == null) {
-				return;
-			}
 			a_controller.gameObject.SetActive(true);
 		}
 		#endregion
