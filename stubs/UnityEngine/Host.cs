@@ -24,7 +24,7 @@ namespace UnityEngine
         {
             get
             {
-                return s_persistentDataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "player-data");
+                return s_persistentDataPath ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "player-data");
             }
             set { s_persistentDataPath = value; }
         }
