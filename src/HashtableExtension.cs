@@ -13,19 +13,7 @@ public static class HashtableExtension
 	/// </summary>
 	public static int GetInt(this Hashtable _hash, object _key, int _default)
 	{
-		object _value = Find(_hash, _key);
-		if (_value == null)
-		{
-			return _default;
-		}
-		try
-		{
-			return Convert.ToInt32(_value, CultureInfo.InvariantCulture);
-		}
-		catch (Exception _e) when (_e is FormatException || _e is InvalidCastException || _e is OverflowException)
-		{
-			return _default;
-		}
+		return Read(_hash, _key, _default, _value => Convert.ToInt32(_value, CultureInfo.InvariantCulture));
 	}
 
 	/// <summary>
@@ -33,19 +21,7 @@ public static class HashtableExtension
 	/// </summary>
 	public static bool GetBool(this Hashtable _hash, object _key, bool _default)
 	{
-		object _value = Find(_hash, _key);
-		if (_value == null)
-		{
-			return _default;
-		}
-		try
-		{
-			return Convert.ToBoolean(_value, CultureInfo.InvariantCulture);
-		}
-		catch (Exception _e) when (_e is FormatException || _e is InvalidCastException || _e is OverflowException)
-		{
-			return _default;
-		}
+		return Read(_hash, _key, _default, _value => Convert.ToBoolean(_value, CultureInfo.InvariantCulture));
 	}
 
 	/// <summary>
@@ -53,20 +29,22 @@ public static class HashtableExtension
 	/// </summary>
 	public static string GetString(this Hashtable _hash, object _key, string _default)
 	{
-		object _value = Find(_hash, _key);
-		if (_value == null)
+		return Read(_hash, _key, _default, _value => Convert.ToString(_value, CultureInfo.InvariantCulture));
+	}
+
+	private static T Read<T>(Hashtable _hash, object _key, T _default, Func<object, T> _convert)
+	{
+		if (_hash == null || _key == null || _hash[_key] == null)
 		{
 			return _default;
 		}
-		return Convert.ToString(_value, CultureInfo.InvariantCulture);
-	}
-
-	private static object Find(Hashtable _hash, object _key)
-	{
-		if (_hash == null || _key == null || !_hash.ContainsKey(_key))
+		try
 		{
-			return null;
+			return _convert(_hash[_key]);
 		}
-		return _hash[_key];
+		catch (Exception _e) when (_e is FormatException || _e is InvalidCastException || _e is OverflowException)
+		{
+			return _default;
+		}
 	}
 }
