@@ -988,13 +988,11 @@ public class GameSingleton : InputReceiver
     /// <returns>The things.</returns>
     IEnumerator SpawnThings(float time, int count)
     {
-        float timer = 0f;
-        // Example: 1.6s and 20 things gives one spawn every 0.08s. A count of 0 would make the
-        // frequency infinite, so only one thing would spawn.
+        // Example: 1.6s and 20 things gives one spawn every 0.08s. The spawns are counted, since
+        // summing the float steps can fall short of time and spawn one thing too many.
         float frequency = time / count;
-        while (timer < time)
+        for (int i = 0; i < count; i++)
         {
-            timer += frequency;
             CreateNewRandomThing(true);
             yield return new WaitForSeconds(frequency);
         }
@@ -1366,7 +1364,7 @@ public class GameSingleton : InputReceiver
                 else
                 {
                     // 点击到的道具是“时间加5秒”
-                    intExtraTimeGranted += 5;
+                    // The 5 seconds are added when its label arrives, in ExtraTimeArrived.
                     touchedThing.FoundExtraTime();
                     listThings.Remove(touchedThing);
                     // This frees a slot so another power thing can spawn, up to
