@@ -114,20 +114,54 @@ public abstract class PlayerTest : IDisposable
 	}
 
 	/// <summary>
-	/// Taps, through the player, a thing of the asked type that can be found now; false when the
-	/// board has none.
+	/// Starts and presses the title; returns half a second into the round.
+	/// </summary>
+	protected void Begin()
+	{
+		Start();
+		Play("wait 1", "press BeginButton", "wait 2.5");
+	}
+
+	/// <summary>
+	/// Waits until the named object shows a text.
+	/// </summary>
+	protected void WaitFor(string name)
+	{
+		for (int i = 0; i < 500 && Shown(name) == null; i++)
+		{
+			Play("wait 0.25");
+		}
+	}
+
+	/// <summary>
+	/// A thing of the asked type that can be found now, or null.
+	/// </summary>
+	protected static Thing Asked()
+	{
+		GameSingleton game = GameSingleton.inst;
+		return game.listThings.FirstOrDefault(t => t != game.thingToFindObject && t.thingName == game.thingToFindName && t.thingState == Thing.ThingState.TOFIND);
+	}
+
+	/// <summary>
+	/// Taps the thing through the player; returns what that printed.
+	/// </summary>
+	protected string Tap(Thing thing)
+	{
+		Vector3 screen = GameSingleton.inst.cameraGame.WorldToScreenPoint(thing.transform.position);
+		return Play(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", screen.x, screen.y));
+	}
+
+	/// <summary>
+	/// Taps a thing of the asked type; false when the board has none.
 	/// </summary>
 	protected bool TapAsked()
 	{
-		GameSingleton game = GameSingleton.inst;
-		Thing thing = game.listThings.FirstOrDefault(t => t != game.thingToFindObject && t.thingName == game.thingToFindName && t.thingState == Thing.ThingState.TOFIND);
-		if (thing == null)
+		Thing thing = Asked();
+		if (thing != null)
 		{
-			return false;
+			Tap(thing);
 		}
-		Vector3 screen = game.cameraGame.WorldToScreenPoint(thing.transform.position);
-		Play(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", screen.x, screen.y));
-		return true;
+		return thing != null;
 	}
 
 	public virtual void Dispose()

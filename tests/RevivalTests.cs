@@ -113,25 +113,11 @@ public class RevivalTests : PlayerTest
 		Online("PurchaseIapViewTipsControl", offerRounds);
 	}
 
-	void Begin()
-	{
-		Start();
-		Play("wait 1", "press BeginButton", "wait 2.5");
-	}
-
 	/// <summary>
 	/// Restarts after the outro, skips the roulette and plays a debug round to its end.
 	/// </summary>
 	string Restart()
 	{
 		return Play("wait 3", "tap 5 5", "wait 1", "press SkipButton", "wait 12");
-	}
-
-	void WaitFor(string name)
-	{
-		for (int i = 0; i < 500 && Shown(name) == null; i++)
-		{
-			Play("wait 0.25");
-		}
 	}
 }

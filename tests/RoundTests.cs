@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -180,15 +179,6 @@ public class RoundTests : PlayerTest
 		Assert.Equal("0", Shown("FinalScore"));
 	}
 
-	/// <summary>
-	/// Starts and presses the title; returns half a second into the round.
-	/// </summary>
-	void Begin()
-	{
-		Start();
-		Play("wait 1", "press BeginButton", "wait 2.5");
-	}
-
 	int Count()
 	{
 		return int.Parse(Shown("ThingText").Split(' ')[0]);
@@ -202,18 +192,6 @@ public class RoundTests : PlayerTest
 	Color Header()
 	{
 		return UISystem.UIManager.Instance.GetController<GameViewController>().ImageHeaderColor;
-	}
-
-	Thing Asked()
-	{
-		GameSingleton game = GameSingleton.inst;
-		return game.listThings.FirstOrDefault(t => t != game.thingToFindObject && t.thingName == game.thingToFindName && t.thingState == Thing.ThingState.TOFIND);
-	}
-
-	string Tap(Thing thing)
-	{
-		Vector3 screen = GameSingleton.inst.cameraGame.WorldToScreenPoint(thing.transform.position);
-		return Play(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", screen.x, screen.y));
 	}
 
 	/// <summary>
@@ -238,13 +216,5 @@ public class RoundTests : PlayerTest
 			printed += Play("wait 0.1");
 		}
 		return printed;
-	}
-
-	void WaitFor(string name)
-	{
-		for (int i = 0; i < 500 && Shown(name) == null; i++)
-		{
-			Play("wait 0.25");
-		}
 	}
 }
