@@ -53,21 +53,10 @@ namespace UnityEngine
         public static void SetDeviceOrientation(DeviceOrientation o)
         {
             Input.s_deviceOrientation = o;
-            switch (o)
-            {
-                case DeviceOrientation.LandscapeLeft:
-                case DeviceOrientation.LandscapeRight:
-                    World.Orientation = o == DeviceOrientation.LandscapeLeft ? ScreenOrientation.LandscapeLeft : ScreenOrientation.LandscapeRight;
-                    World.ScreenWidth = 1280;
-                    World.ScreenHeight = 720;
-                    break;
-                case DeviceOrientation.Portrait:
-                case DeviceOrientation.PortraitUpsideDown:
-                    World.Orientation = o == DeviceOrientation.Portrait ? ScreenOrientation.Portrait : ScreenOrientation.PortraitUpsideDown;
-                    World.ScreenWidth = 720;
-                    World.ScreenHeight = 1280;
-                    break;
-            }
+            bool landscape = o == DeviceOrientation.LandscapeLeft || o == DeviceOrientation.LandscapeRight;
+            World.Orientation = landscape ? ScreenOrientation.LandscapeLeft : ScreenOrientation.Portrait;
+            World.ScreenWidth = landscape ? 1280 : 720;
+            World.ScreenHeight = landscape ? 720 : 1280;
         }
 
         /// <summary>A GameObject that is an asset: in no scene, never gets messages; only Instantiate's clones live.</summary>
