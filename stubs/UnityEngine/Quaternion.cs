@@ -33,37 +33,6 @@ namespace UnityEngine
             return new Quaternion(axis == 1 ? s : 0f, axis == 2 ? s : 0f, axis == 3 ? s : 0f, c);
         }
 
-        /// <summary>The Euler angles (degrees in [0, 360)) of this rotation.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                // Rotation matrix entries of R = Ry * Rx * Rz.
-                double sx = 2.0 * (w * x - y * z);
-                sx = Math.Max(-1.0, Math.Min(1.0, sx));
-                double ax = Math.Asin(sx), ay, az;
-                if (Math.Abs(sx) < 0.9999999)
-                {
-                    ay = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
-                    az = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
-                }
-                else
-                {
-                    ay = Math.Atan2(-2.0 * (x * z - w * y), 1.0 - 2.0 * (y * y + z * z));
-                    az = 0.0;
-                }
-                return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
-            }
-            set { this = Euler(value); }
-        }
-
-        private static float Wrap(double radians)
-        {
-            double d = radians * 180.0 / Math.PI % 360.0;
-            if (d < 0) d += 360.0;
-            return d >= 359.99999 ? 0f : (float)d;
-        }
-
         /// <summary>The opposite rotation.</summary>
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 

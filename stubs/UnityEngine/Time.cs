@@ -6,8 +6,6 @@ namespace UnityEngine
     {
         /// <summary>Seconds per frame: always 1/60.</summary>
         public static float deltaTime { get { return 1f / 60f; } }
-        /// <summary>Seconds per fixed step: one per frame, 1/60.</summary>
-        public static float fixedDeltaTime { get { return 1f / 60f; } }
         /// <summary>Seconds since the start (frames / 60).</summary>
         public static float time { get { return (float)World.Time; } }
     }

@@ -84,12 +84,6 @@ namespace UnityEngine
         /// <summary>The topmost parent (this when it has none).</summary>
         public Transform root { get { return ReferenceEquals(m_parent, null) ? this : m_parent.root; } }
 
-        /// <summary>Number of children.</summary>
-        public int childCount { get { return m_children.Count; } }
-
-        /// <summary>The child at that index.</summary>
-        public Transform GetChild(int index) { return m_children[index]; }
-
         /// <summary>Reparents keeping the world position, rotation and scale.</summary>
         public void SetParent(Transform p) { SetParent(p, true); }
 

@@ -10,8 +10,6 @@ namespace UnityEngine.Events
 
         /// <summary>Adds a callback.</summary>
         public void AddListener(UnityAction call) { m_listeners.Add(call); }
-        /// <summary>Removes a callback.</summary>
-        public void RemoveListener(UnityAction call) { m_listeners.Remove(call); }
         /// <summary>Removes every callback.</summary>
         public void RemoveAllListeners() { m_listeners.Clear(); }
 
