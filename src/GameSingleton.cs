@@ -187,6 +187,7 @@ public class GameSingleton : InputReceiver
         GameViewController gameViewController = UIManager.Instance.GetController<GameViewController>();
         UIManager.Instance.Show(gameViewController);
         // 开始界面
+        // A restarted round opens the bonus roulette instead of the title.
         UIManager.Instance.Show(Yodo1GameDataManager.Instance.GetResetCount() > 0 ? (UIViewController)UIManager.Instance.GetController<GachaViewController>() : UIManager.Instance.GetController<BeginViewController>());
 
         objectPlane = new Plane(Vector3.forward, Vector3.zero);
