@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -84,33 +83,6 @@ public abstract class PlayerTest : IDisposable
 	{
 		string line = Screen().FirstOrDefault(l => l.StartsWith(name + ": "));
 		return line == null ? null : line.Substring(name.Length + 2);
-	}
-
-	/// <summary>
-	/// The screen positions of the board's things whose object name starts with the type.
-	/// </summary>
-	protected List<Vector2> ThingsOnScreen(string type)
-	{
-		List<Vector2> found = new List<Vector2>();
-		Regex pattern = new Regex("^" + Regex.Escape(type) + @"(-\w+)? \[.*\] at (-?\d+),(-?\d+)$");
-		foreach (string line in Screen())
-		{
-			Match match = pattern.Match(line);
-			if (match.Success)
-			{
-				found.Add(new Vector2(float.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture), float.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture)));
-			}
-		}
-		return found;
-	}
-
-	/// <summary>
-	/// The type that "N x NAME" asks for, in lower case.
-	/// </summary>
-	protected string AskedType()
-	{
-		string asked = Shown("ThingText");
-		return asked.Substring(asked.IndexOf(" x ") + 3).ToLowerInvariant();
 	}
 
 	/// <summary>
