@@ -75,8 +75,8 @@ public class GachaView : UIView {
 	private Vector3 m_landscapeFreeCountVector3 = new Vector3(130f, 0f, 0f);
 	/// <summary>
 	/// This is the separator between the "next free time" label and the time. It is a newline in
-	/// landscape and a full-width colon in portrait, and it stays empty until ChangeOrientation
-	/// first runs.
+	/// landscape and a full-width colon in portrait, set by ChangeOrientation, which also runs
+	/// when the roulette opens.
 	/// </summary>
 	private string m_countDownSymbol = string.Empty;
 	#endregion

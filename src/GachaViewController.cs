@@ -27,6 +27,7 @@ public class GachaViewController : UIViewController, IMessage {
 		// The weight data is reset before the view resets, so each time the screen opens it draws
 		// from fresh weights.
 		GameConfigManager.Instance.ResetWeightData();
+		ChangeOrientation(ScreenMonitorManager.Instance.CurrentOrientation);
 		Reset();
 		MessageCenter.RegisterMessage(MessageID.GachaView_Tips, this);
 		MessageCenter.RegisterMessage(MessageID.GachaView_FreeCount, this);

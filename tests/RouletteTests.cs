@@ -39,7 +39,7 @@ public class RouletteTests : PlayerTest
 	}
 
 	[Fact]
-	public void TurningTheDeviceLaysOutTheRouletteAgain()
+	public void TheRouletteIsLaidOutForTheDeviceWhenItOpensAndWhenItTurns()
 	{
 		Online("FreeTurntableCount", "1");
 		Restarted();
@@ -57,6 +57,15 @@ public class RouletteTests : PlayerTest
 		Assert.Equal(new Vector3(0f, -179f, 0f), At("StartButton"));
 		Assert.Equal(Vector3.zero, At("Turntable"));
 		Assert.Equal(new Vector3(0f, 158f, 0f), At("GachaTips"));
+		// A roulette opened after a restart is laid out at once, with no turn in its scene.
+		Play("press StartButton", "wait 4");
+		Restarted();
+		Assert.StartsWith("Next free spin：3:59:5", Shown("FreeCount"));
+		Play("rotate landscape", "wait 1", "press SkipButton", "wait 4");
+		Restarted();
+		Assert.StartsWith("Next free spin\\n3:59:5", Shown("FreeCount"));
+		Assert.Equal(new Vector3(-91f, 0f, 0f), At("Turntable"));
+		Assert.Equal(new Vector3(130f, -116f, 0f), At("SkipButton"));
 	}
 
 	[Fact]
