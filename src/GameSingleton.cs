@@ -863,7 +863,7 @@ public class GameSingleton : InputReceiver
         do
         {
             // pick a thing type
-            int randomThingTypeIndex = UnityEngine.Random.Range(0, count - 1); // 这里随机初始化type的地方
+            int randomThingTypeIndex = UnityEngine.Random.Range(0, count); // 这里随机初始化type的地方
 
             thingType = thingTypes[randomThingTypeIndex];
             values[0] = thingType.name;
