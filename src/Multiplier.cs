@@ -9,6 +9,7 @@ public class Multiplier : MonoBehaviour
 
 	private Transform thisTransform;
 	private int multiplier;
+	private bool isFromTurntableAddTime;
 	private Vector3 startPosition;
 	private Vector3 endPosition;
 	private float moveTime;
@@ -35,6 +36,7 @@ public class Multiplier : MonoBehaviour
 		// travels.
 		this.endPosition.z = this.startPosition.z = -10.0f;
 		this.multiplier = multiplier;
+		this.isFromTurntableAddTime = isFromTurntableAddTime;
 
 		if (textMultiplier!=null){
 
@@ -96,9 +98,9 @@ public class Multiplier : MonoBehaviour
 			{
 				moveTime = 0.0f;
 
-				// A positive multiplier counts as a score multiplier; zero or less is reported as
-				// extra time.
-				if (multiplier>0)
+				// A positive multiplier counts as a score multiplier; zero or less, or a wheel time
+				// bonus, is reported as extra time.
+				if (multiplier>0 && !isFromTurntableAddTime)
 					GameSingleton.inst.MultiplierArrived();
 				else
 					GameSingleton.inst.ExtraTimeArrived();
