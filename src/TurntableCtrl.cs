@@ -116,7 +116,7 @@ public class TurntableCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears rotation, fills, callback and effect so the wheel can spin again.
+    /// Clears rotation, fills, a pending finish, callback and effect so the wheel can spin again.
     /// </summary>
     public void OnReset()
     {
@@ -127,6 +127,8 @@ public class TurntableCtrl : MonoBehaviour
             m_selectFrame.fillAmount = 0;
 
         isPlayEffect = false;
+        isPlayFrame = false;
+        StopAllCoroutines();
         EffectCallback = null;
 
         if(m_selectEffect != null)
