@@ -268,8 +268,11 @@ public class Yodo1OnlineManager : MonoBehaviour
 	/// <returns>运营参数值</returns>
 	public string GetOnlineStringParams(string _key, string _defaultValue, string _editorValue = "")
 	{
-		// Only the key and the default are passed to the SDK.
+#if UNITY_EDITOR
+		return string.IsNullOrEmpty(_editorValue) ? _defaultValue : _editorValue;
+#else
 		return Yodo1U3dUtils.StringParams(_key, _defaultValue);
+#endif
 	}
 
 	/// <summary>
@@ -281,7 +284,11 @@ public class Yodo1OnlineManager : MonoBehaviour
 	///  Unity编辑器上模拟测试的参数值，默认false</param>
 	public bool GetOnlineBoolParams(string _key, bool _defaultValue, bool _editorValue = false)
 	{
+#if UNITY_EDITOR
+		return _editorValue;
+#else
 		return Yodo1U3dUtils.BoolParams(_key, _defaultValue);
+#endif
 	}
 	#endregion
 }
