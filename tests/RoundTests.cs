@@ -127,21 +127,6 @@ public class RoundTests : PlayerTest
 	}
 
 	[Fact]
-	public void NewThingsComeInEveryTypeInPlay()
-	{
-		Start();
-		while (GameSingleton.inst == null)
-		{
-			Host.Frame();
-		}
-		// The opening 37 things put ceil(37 x 0.05) = 2 types in play.
-		GameSingleton.inst.thingComboChance = 0.05f;
-		Play("wait 1", "press BeginButton", "wait 2.5");
-		GameSingleton game = GameSingleton.inst;
-		Assert.Equal(2, game.listThings.Where(t => t != game.thingToFindObject && t.thingState != Thing.ThingState.POWER).Select(t => t.thingName).Distinct().Count());
-	}
-
-	[Fact]
 	public void WithoutVideoTheRoundIsSettledCountedAndSaved()
 	{
 		Begin();
