@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Job 8's draws: GameConfigManager's rings read from their two files, weighted draws, a later
+/// The roulette's draws: GameConfigManager's rings read from their two files, weighted draws, a later
 /// draw never earlier than a drawn slot until ResetWeightData, and the best entry. Its public
 /// methods are called directly after Start(): thousands of draws are out of the player's reach.
 /// </summary>

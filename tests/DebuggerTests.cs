@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 14: the SRDebugger parts, added as a host would (nothing in the game adds them).
+/// The SRDebugger parts, added as a host would (nothing in the game adds them).
 /// </summary>
 public class DebuggerTests : PlayerTest
 {

@@ -2,7 +2,7 @@ using System;
 using Xunit;
 
 /// <summary>
-/// Job 12: the online parameters, read through the SDK by key, with their defaults and fallbacks.
+/// The online parameters, read through the SDK by key, with their defaults and fallbacks.
 /// </summary>
 public class OnlineTests : PlayerTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 10: the popups. Text tips close after 3 s, button tips run their callbacks and close,
+/// The popups. Text tips close after 3 s, button tips run their callbacks and close,
 /// Chinese takes the smaller fonts.
 /// </summary>
 public class PopupTests : PlayerTest

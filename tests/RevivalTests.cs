@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 and 6: the revive by video (its countdown, skips, the added seconds once a round, a
+/// The revive by video (its countdown, skips, the added seconds once a round, a
 /// failed video) and giving up (the interstitial, the remove-ads offer, Buy, Cancel, Restore
 /// purchases), with the thresholds that allow the ads and the offer.
 /// </summary>

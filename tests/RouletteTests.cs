@@ -5,7 +5,7 @@ using Xunit;
 using Level = TurntableData.TipsLevel;
 
 /// <summary>
-/// Jobs 8 and 9: the bonus roulette that a restarted round opens, and its layout when the device
+/// The bonus roulette that a restarted round opens, and its layout when the device
 /// turns; and the rules under them: the free-spin count and its countdown, the forced best result
 /// on the last free spin of the first batch, the level that hides Again, spins by video.
 /// </summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 4, 7 and 13: finding things (score, pop, error sound, hint, chain bonuses, extra-time
+/// Finding things (score, pop, error sound, hint, chain bonuses, extra-time
 /// things, spawn events, the red clock), the round's end without a revive (settlement, high
 /// score, the save), the restart into the roulette and the debug round.
 /// </summary>

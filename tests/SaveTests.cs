@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 11: the save, AES-encrypted JSON in SaveData.json under the persistent data path, loaded at
+/// The save, AES-encrypted JSON in SaveData.json under the persistent data path, loaded at
 /// the next start without lowering a counter.
 /// </summary>
 public class SaveTests : PlayerTest

@@ -3,7 +3,7 @@ using UISystem;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 and 2: the start and the title screen.
+/// The start and the title screen.
 /// </summary>
 public class StartTests : PlayerTest
 {
