@@ -279,7 +279,7 @@ public class GameSingleton : InputReceiver
             Rect rect = UIManager.Instance.GetController<GameViewController>().PlayBoxRect;
             // Aspect ratio of the on-screen play rect; the box keeps this ratio while its area
             // stays fixed at boxArea.
-            float a = (float)(rect.width / rect.height);
+            float a = rect.width / rect.height;
             float root = Mathf.Sqrt(a);
             float targetArea = Mathf.Sqrt(boxArea);
             // Width = sqrt(area) * sqrt(a), height = sqrt(area) / sqrt(a), so width * height ==
@@ -373,9 +373,9 @@ public class GameSingleton : InputReceiver
         }
     }
 
-    public void PlayBufferAnimation(TurntableData _data, UnityEngine.Vector3 _fromVec3, float _delayTime = 0f)
+    public void PlayBufferAnimation(TurntableData _data, Vector3 _fromVec3, float _delayTime = 0f)
     {
-        UnityEngine.Vector3 _desVec3 = UnityEngine.Vector3.zero;
+        Vector3 _desVec3 = Vector3.zero;
         bool _isTime = false;
         switch (_data.Prop)
         {
@@ -391,7 +391,7 @@ public class GameSingleton : InputReceiver
         StartCoroutine(DelayBufferAnimation(_data, _isTime, _fromVec3, _desVec3, _delayTime));
     }
 
-    IEnumerator DelayBufferAnimation(TurntableData _data, bool _isTime, UnityEngine.Vector3 _fromVec3, UnityEngine.Vector3 _desVec3 ,float _delayTime)
+    IEnumerator DelayBufferAnimation(TurntableData _data, bool _isTime, Vector3 _fromVec3, Vector3 _desVec3 ,float _delayTime)
     {
         yield return new WaitForSeconds(_delayTime);
         Multiplier newMultiplier = Instantiate<Multiplier>(multiplierPrefab, canvasUI.transform);
@@ -670,7 +670,7 @@ public class GameSingleton : InputReceiver
             PopupController popupController = UIManager.Instance.GetController<PopupController>();
             UIManager.Instance.Show(popupController);
             popupController.SetTips(PopupStyle.ButtonTips, string.Format(GameTools.GetTermTranslation("BuyProductTips"), productPriceStr)
-                                , false, "Buy", new Action(PurchaseItem), "Cancel", new Action(CloseIapTips));
+                                , false, "Buy", PurchaseItem, "Cancel", CloseIapTips);
         }
         else
         {
@@ -1265,10 +1265,6 @@ public class GameSingleton : InputReceiver
                         // On the first find of a chain, the 0.8s reaction allowance is subtracted
                         // from the elapsed time.
                         findTime -= firstObjectReactTime;
-                    }
-                    else
-                    {
-                        findTime = findTime;
                     }
 
                     if (findTime < 0)
