@@ -223,7 +223,6 @@ public class GachaView : UIView {
 	}
 
 	private string CountDownTimeToString() {
-		string a_time = string.Empty;
 		string format = GameTools.GetTermTranslation("HMS");
 		// Example: 3725 seconds gives 1 hour, 2 minutes and 5 seconds. Shorter formats are used
 		// when the leading units are zero.
@@ -241,9 +240,7 @@ public class GachaView : UIView {
 		// The localized format takes hour, minute and second as {0}, {1} and {2}, even when it
 		// shows only some of them.
 		string defaultFormat = GameTools.GetTermTranslation("NextFreeTime") + m_countDownSymbol + format;
-		a_time = string.Format(defaultFormat, hour, minute, second);
-
-		return a_time;
+		return string.Format(defaultFormat, hour, minute, second);
 	}
 
     /// <summary>

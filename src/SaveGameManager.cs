@@ -66,8 +66,7 @@ public class SaveGameManager
 			{
 				byte[] data = new byte[fs.Length];
 				fs.Read(data, 0, data.Length);
-				Hashtable hash = new Hashtable();
-				hash = (Hashtable)JsonTools.jsonDecode(AES.AESDecrypt(data));
+				Hashtable hash = (Hashtable)JsonTools.jsonDecode(AES.AESDecrypt(data));
 
 				Yodo1GameDataManager.Instance.LoadSaveData(hash);
 

@@ -171,7 +171,7 @@ public class Thing : MonoBehaviour
         // Align new things to the grid a little
         var alignedRotation = Quaternion.Euler(new Vector3(0, 0, newThingAngle));
 
-		var thing = (Thing)Instantiate(thingPrefab,position,alignedRotation);
+		var thing = Instantiate(thingPrefab,position,alignedRotation);
 		
 		thing.transform.SetParent(parent);
 		
