@@ -65,7 +65,7 @@ public class Yodo1OnlineManager : MonoBehaviour
 		get
 		{
 			// The video ad switch is off when the key is not configured remotely.
-			return GetOnlineBoolParams("Platform_VideoAdMasterSwitch", false, true); ;
+			return GetOnlineBoolParams("Platform_VideoAdMasterSwitch", false, true);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class Yodo1OnlineManager : MonoBehaviour
 	{
 		get
 		{
-			return GetOnlineBoolParams("Platform_InterstitialAdMasterSwitch", false, true); ;
+			return GetOnlineBoolParams("Platform_InterstitialAdMasterSwitch", false, true);
 		}
 	}
 
@@ -109,7 +109,7 @@ public class Yodo1OnlineManager : MonoBehaviour
 	{
 		get
 		{
-			return GetOnlineBoolParams("Platform_BannerAdMasterSwitch", false, true); ;
+			return GetOnlineBoolParams("Platform_BannerAdMasterSwitch", false, true);
 		}
 	}
 
