@@ -9,8 +9,6 @@ public class ReviveViewController : UIViewController
     bool m_isClickPlayAd = false;   //是否点击过广告播放按钮
     int m_countDownMax = 10;        //倒计时秒数
 
-    public ReviveViewController() { }
-
     public override void Back()
     {
         base.Back();
@@ -87,7 +85,7 @@ public class ReviveViewController : UIViewController
     public void OnReviveButtonDelegate()
     {
         View<ReviveView>().PlayButtonClip();
-        Yodo1SDKManager.Instance.ShowVideoAdvert(new System.Action<bool, string>(VideoAdCallback));
+        Yodo1SDKManager.Instance.ShowVideoAdvert(VideoAdCallback);
         Yodo1SDKManager.Instance.AnalyticsData("click_revive_vad", "1");
         View<ReviveView>().SetPlayButtonState(false);
         m_isClickPlayAd = true;
@@ -144,7 +142,7 @@ public class ReviveViewController : UIViewController
 
     void VideoAdCallback(bool _isSuccessfully, string _msg)
     {
-        SingletonMonoBehaviour<UIManager>.Instance.GetController<PopupController>().SetTips(PopupStyle.TextTips, _msg, true, "Ok", null, "Close", null);
+        UIManager.Instance.GetController<PopupController>().SetTips(PopupStyle.TextTips, _msg, true, "Ok", null, "Close", null);
         if (_isSuccessfully)
         {
             Yodo1GameDataManager.Instance.SetLastPlayVideoAdvertTime(System.DateTime.Now.Ticks);
@@ -156,7 +154,7 @@ public class ReviveViewController : UIViewController
         }
         else
         {
-            SingletonMonoBehaviour<UIManager>.Instance.GetController<PopupController>().SetTips(PopupStyle.TextTips, _msg, true, "Ok", null, "Close", null);
+            UIManager.Instance.GetController<PopupController>().SetTips(PopupStyle.TextTips, _msg, true, "Ok", null, "Close", null);
 
             // Cancels any pending restart so repeated failure callbacks start only one countdown.
             CancelInvoke("DelayInvoke");
