@@ -8,9 +8,9 @@ public class ScreenMonitorManager : MonoBehaviour
 {
     public static ScreenMonitorManager Instance;
 
-    ScreenMonitorManager.OrientationType m_lastOrientation;
-    ScreenMonitorManager.OrientationType m_currentOrientation;
-    public ScreenMonitorManager.OrientationType CurrentOrientation
+    OrientationType m_lastOrientation;
+    OrientationType m_currentOrientation;
+    public OrientationType CurrentOrientation
     {
         get { return m_currentOrientation; }
     }
@@ -21,11 +21,11 @@ public class ScreenMonitorManager : MonoBehaviour
 
         if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight)
         {
-            m_currentOrientation = ScreenMonitorManager.OrientationType.Landscape;
+            m_currentOrientation = OrientationType.Landscape;
         }
         else
         {
-            m_currentOrientation = ScreenMonitorManager.OrientationType.Portrait;
+            m_currentOrientation = OrientationType.Portrait;
         }
 
         m_lastOrientation = m_currentOrientation;
@@ -41,7 +41,7 @@ public class ScreenMonitorManager : MonoBehaviour
         Portrait
     }
 
-    public void ChangeOrientation(ScreenMonitorManager.OrientationType _type)
+    public void ChangeOrientation(OrientationType _type)
     {
         m_currentOrientation = _type;
 
@@ -62,11 +62,11 @@ public class ScreenMonitorManager : MonoBehaviour
 		{
 			case DeviceOrientation.LandscapeLeft:
 			case DeviceOrientation.LandscapeRight:
-				ChangeOrientation(ScreenMonitorManager.OrientationType.Landscape);
+				ChangeOrientation(OrientationType.Landscape);
 				break;
 			case DeviceOrientation.Portrait:
 			case DeviceOrientation.PortraitUpsideDown:
-				ChangeOrientation(ScreenMonitorManager.OrientationType.Portrait);
+				ChangeOrientation(OrientationType.Portrait);
 				break;
 		}
     }
