@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class SaveGameManager
 {
-	private static string persistentDataPath
+	private static string saveFilePath
 	{
 		get
 		{
@@ -29,7 +29,7 @@ public class SaveGameManager
 		}
 		byte[] encryptdata = AES.AESEncrypt(JsonTools.jsonEncode(_hash));
 		// FileMode.Create truncates any existing file, so the previous save is replaced in full.
-		using (FileStream fs = new FileStream(persistentDataPath, FileMode.Create, FileAccess.Write))
+		using (FileStream fs = new FileStream(saveFilePath, FileMode.Create, FileAccess.Write))
 		{
 			if (fs != null)
 			{
@@ -44,14 +44,14 @@ public class SaveGameManager
 	{
 		// With no file, such as on first launch, the defaults created in Yodo1GameDataManager stay
 		// in place.
-		if (!File.Exists(persistentDataPath))
+		if (!File.Exists(saveFilePath))
 		{
-			Debug.Log("Cannot load save game, file doesn't exist: " + persistentDataPath);
+			Debug.Log("Cannot load save game, file doesn't exist: " + saveFilePath);
 			return;
 		}
 
-		Debug.Log("Loading save game: " + persistentDataPath);
-		Load(persistentDataPath);
+		Debug.Log("Loading save game: " + saveFilePath);
+		Load(saveFilePath);
 	}
 
 	/// <summary>
