@@ -187,21 +187,20 @@ public static class Scenes
 		GameObject panel = Panel("GachaView", canvas);
 		GachaView view = panel.AddComponent<GachaView>();
 		GachaViewController controller = panel.AddComponent<GachaViewController>();
-		Set(view, "m_tips", Label("GachaTips", panel.transform, new Vector3(0f, 158f, 0f)));
-		Set(view, "m_freeCount", Label("FreeCount", panel.transform, new Vector3(0f, -154f, 0f)));
+		Set(view, "m_tips", Label("GachaTips", panel.transform));
+		Set(view, "m_freeCount", Label("FreeCount", panel.transform));
 		Set(view, "m_turntableClip", Clip("turntable"));
 		Set(view, "m_buttonClip", Clip("click"));
 		Set(view, "m_goodClip", Clip("good"));
-		// The widgets stand where the view lays them out in portrait.
 		Transform turntable = Ui("Turntable", panel.transform).transform;
 		Set(view, "m_outerTurntable", Ring("Outer", turntable, 4f));
 		Set(view, "m_innerTurntable", Ring("Inner", turntable, 3f));
-		Set(view, "m_playBtnCtrl", ButtonCtrl<PlayBtnCtrl>("PlayButton", panel.transform, new Vector3(-3.2f, 0.4f, 0f), null, controller.PlayButtonDelegate));
-		Set(view, "m_closeBtnCtrl", ButtonCtrl<CloseBtnCtrl>("SkipButton", panel.transform, new Vector3(0f, -179f, 0f), "SkipText", controller.CloseButtonDelegate));
-		AgainBtnCtrl again = ButtonCtrl<AgainBtnCtrl>("AgainButton", panel.transform, new Vector3(-67f, -179f, 0f), "AgainText", controller.PlayButtonDelegate);
+		Set(view, "m_playBtnCtrl", ButtonCtrl<PlayBtnCtrl>("PlayButton", panel.transform, null, controller.PlayButtonDelegate));
+		Set(view, "m_closeBtnCtrl", ButtonCtrl<CloseBtnCtrl>("SkipButton", panel.transform, "SkipText", controller.CloseButtonDelegate));
+		AgainBtnCtrl again = ButtonCtrl<AgainBtnCtrl>("AgainButton", panel.transform, "AgainText", controller.PlayButtonDelegate);
 		Set(again, "m_image", Ui("AgainVideoIcon", again.transform));
 		Set(view, "m_againBtnCtrl", again);
-		Set(view, "m_startBtnCtrl", ButtonCtrl<StartBtnCtrl>("StartButton", panel.transform, new Vector3(67f, -179f, 0f), "StartText", controller.StartButtonDelegate));
+		Set(view, "m_startBtnCtrl", ButtonCtrl<StartBtnCtrl>("StartButton", panel.transform, "StartText", controller.StartButtonDelegate));
 	}
 
 	/// <summary>
@@ -232,9 +231,9 @@ public static class Scenes
 		return ctrl;
 	}
 
-	static T ButtonCtrl<T>(string name, Transform parent, Vector3 localPosition, string textName, UnityEngine.Events.UnityAction onClick) where T : UIButtonCtrlBase
+	static T ButtonCtrl<T>(string name, Transform parent, string textName, UnityEngine.Events.UnityAction onClick) where T : UIButtonCtrlBase
 	{
-		GameObject gameObject = Ui(name, parent, localPosition);
+		GameObject gameObject = Ui(name, parent);
 		T ctrl = gameObject.AddComponent<T>();
 		Set(ctrl, "m_button", Button(gameObject, onClick));
 		if (textName != null)
