@@ -34,13 +34,14 @@ public static class HashtableExtension
 
 	private static T Read<T>(Hashtable _hash, object _key, T _default, Func<object, T> _convert)
 	{
-		if (_hash == null || _key == null || _hash[_key] == null)
+		object _value = _hash == null || _key == null ? null : _hash[_key];
+		if (_value == null)
 		{
 			return _default;
 		}
 		try
 		{
-			return _convert(_hash[_key]);
+			return _convert(_value);
 		}
 		catch (Exception _e) when (_e is FormatException || _e is InvalidCastException || _e is OverflowException)
 		{
